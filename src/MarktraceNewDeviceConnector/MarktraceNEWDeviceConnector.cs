@@ -360,7 +360,7 @@ namespace MarktraceNewDeviceConnector
                 {
                     for (int i = 0; i < antNo; i++)
                     {
-                        tagIDList[i] = (RFID_MarkTraceSDK_NEW.TagIds)Marshal.PtrToStructure(new IntPtr(pTagIds.ToInt32() + i * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds))), typeof(RFID_MarkTraceSDK_NEW.TagIds));
+                        tagIDList[i] = (RFID_MarkTraceSDK_NEW.TagIds)Marshal.PtrToStructure(new IntPtr(pTagIds.ToInt64() + i * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds))), typeof(RFID_MarkTraceSDK_NEW.TagIds));
                         int leng = (tagIDList[i].byyLabelID).Length;
                         if (tagIDList[i].byyLabelID.Length > 1)
                         {
@@ -486,7 +486,7 @@ namespace MarktraceNewDeviceConnector
 
                 for (int i = 0; i < antNo; i++)
                 {
-                    tagIDList[i] = (RFID_MarkTraceSDK_NEW.TagIds)Marshal.PtrToStructure(new IntPtr(pTagIds.ToInt32() + i * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds))), typeof(RFID_MarkTraceSDK_NEW.TagIds));
+                    tagIDList[i] = (RFID_MarkTraceSDK_NEW.TagIds)Marshal.PtrToStructure(new IntPtr(pTagIds.ToInt64() + i * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds))), typeof(RFID_MarkTraceSDK_NEW.TagIds));
 
                     tagID = getTagString(tagIDList[i].byyLabelID);
 
@@ -522,7 +522,7 @@ namespace MarktraceNewDeviceConnector
                 if (RFID_MarkTraceSDK_NEW.Gen2Read(_readerMemoryHandler, 1, startIndex, 1, pReadPartialTagIds, _readerAddr) == 0)
                 {
                     RFID_MarkTraceSDK_NEW.ReadPartialTagIds partialTagIds = new RFID_MarkTraceSDK_NEW.ReadPartialTagIds();
-                    partialTagIds = (RFID_MarkTraceSDK_NEW.ReadPartialTagIds)Marshal.PtrToStructure(new IntPtr(pReadPartialTagIds.ToInt32() + 1), typeof(RFID_MarkTraceSDK_NEW.ReadPartialTagIds));
+                    partialTagIds = (RFID_MarkTraceSDK_NEW.ReadPartialTagIds)Marshal.PtrToStructure(new IntPtr(pReadPartialTagIds.ToInt64() + 1), typeof(RFID_MarkTraceSDK_NEW.ReadPartialTagIds));
                     string tagNumber = getTagString(partialTagIds.Id);
                     Marshal.FreeHGlobal(pReadPartialTagIds);
                     return tagNumber;
