@@ -51,10 +51,10 @@ namespace MarktraceNewDeviceConnector
         {
             _deviceType = DeviceConnection.DevicesType.MarkTraceRFID;
             _readerAddr = ReaderAddr;
-            _tagListCumulative = new Hashtable();
+            _tagListCumulative = Hashtable.Synchronized(new Hashtable());
             _tagListRealTime = new Hashtable();
             _tagListRealTimeOld = new Hashtable();
-            _newMembersList = new Hashtable();
+            _newMembersList = Hashtable.Synchronized(new Hashtable());
             _changeAntennaList = new Hashtable();
             _timerReader = new Timer(TimerBufferInterval);
             _timerReader.Enabled = false;
@@ -102,7 +102,7 @@ namespace MarktraceNewDeviceConnector
                 _lastError = LastError.CommunicationError;
                 _lastErrorString = GetStringFromLastError();
                 // Lanzar evento de error de conexión de dispositivo.
-                ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, Path.GetFullPath(@"..\")));
+                ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString));
                 return false;
             }
 
@@ -119,6 +119,7 @@ namespace MarktraceNewDeviceConnector
                 _timerReader.Enabled = false;
                 _realTimeReadsEnable = false;
                 RFID_MarkTraceSDK_NEW.Disconnect(_readerMemoryHandler);
+                _connected = false;
                 return true;
             }
             catch (Exception)
@@ -364,7 +365,7 @@ namespace MarktraceNewDeviceConnector
                         int leng = (tagIDList[i].byyLabelID).Length;
                         if (tagIDList[i].byyLabelID.Length > 1)
                         {
-                            tagID = tagIDList[i].byyLabelID[leng - 2].ToString() + tagIDList[i].byyLabelID[leng - 1].ToString();
+                            tagID = getTagString(tagIDList[i].byyLabelID);
                         }
 
                         int antennaNo = Convert.ToInt32(tagIDList[i].byyAntenna);
@@ -378,7 +379,7 @@ namespace MarktraceNewDeviceConnector
                         if (_tagListCumulative.Contains(tagID))
                         {
                             if (_tagListCumulative[tagID].ToString() != tagIDList[i].byyAntenna.ToString())
-                                _changeAntennaList.Add(tagID, antennaNo);
+                                _changeAntennaList[tagID] = antennaNo;
                         }
                         // el número de tarjeta no existe, añadirlo a la lista, hacer saltar el evento de nuevo miembro y eliminar la lista para evitar que sea muy grande
                         else
@@ -427,8 +428,8 @@ namespace MarktraceNewDeviceConnector
                 ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString));
             }
 
-            // Habilitar el Timer para la recepción de datos en tiempo real
-            _timerReader.Enabled = true;
+            // Habilitar el Timer para la recepción de datos en tiempo real, si no se han parado
+            _timerReader.Enabled = _realTimeReadsEnable;
         }
 
         /// <summary>
@@ -491,7 +492,7 @@ namespace MarktraceNewDeviceConnector
                     tagID = getTagString(tagIDList[i].byyLabelID);
 
                     // Montar la lista de id's en tiempo real
-                    tagList.Add(tagID, tagIDList[i].byyAntenna);
+                    tagList[tagID] = tagIDList[i].byyAntenna;
                 }
 
                 Marshal.FreeHGlobal(pTagIds);
@@ -517,7 +518,7 @@ namespace MarktraceNewDeviceConnector
         {
             try
             {
-                IntPtr pReadPartialTagIds = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.ReadPartialTagIds)));
+                IntPtr pReadPartialTagIds = Marshal.AllocHGlobal(1 + Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.ReadPartialTagIds)));
 
                 if (RFID_MarkTraceSDK_NEW.Gen2Read(_readerMemoryHandler, 1, startIndex, 1, pReadPartialTagIds, _readerAddr) == 0)
                 {
@@ -659,7 +660,7 @@ namespace MarktraceNewDeviceConnector
                 // Lanzar evento de error de conexión de dispositivo.
                 _lastError = LastError.CommunicationError;
                 _lastErrorString = GetStringFromLastError();
-                ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, Path.GetFullPath(@"..\")));
+                ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, _lastErrorString));
                 return false;
             }
         }

@@ -85,6 +85,23 @@ namespace MarktraceTests
         }
 
         [Fact]
+        public void StoppingReadsDuringAnInventoryStopsThem()
+        {
+            DeviceConnection device = Create();
+            Events events = new Events(device);
+            device.OnActiveTagCumulativeListReceived += (sender, e) => device.StopRealTimeReads();
+            device.ConnectEthernet();
+
+            device.StartRealTimeReads();
+            Events.WaitFor(events.NewMembers, Reader.TagA, Reader.TagB);
+            Reader.Field("3 " + Reader.TagC);
+            Thread.Sleep(2500);
+
+            Assert.Single(events.NewMembers);
+            device.Disconnect();
+        }
+
+        [Fact]
         public void WritesAWordAndReadsItBack()
         {
             dynamic device = Create();
@@ -118,13 +135,13 @@ namespace MarktraceTests
             Events events = new Events(device);
             device.ConnectEthernet();
             device.StartRealTimeReads();
-            Events.WaitFor(events.Cumulative, "110", "2255");
+            Events.WaitFor(events.Cumulative, Reader.TagA, Reader.TagB);
             device.StopRealTimeReads();
 
-            Assert.True(device.RemoveIDFromHashTable("110"));
-            Assert.False(device.RemoveIDFromHashTable("110"));
+            Assert.True(device.RemoveIDFromHashTable(Reader.TagA));
+            Assert.False(device.RemoveIDFromHashTable(Reader.TagA));
             Assert.True(device.EraseCumulativeTagList());
-            Assert.False(device.RemoveIDFromHashTable("2255"));
+            Assert.False(device.RemoveIDFromHashTable(Reader.TagB));
             Assert.Equal(new[] { _keyError, _keyError }, events.Errors);
             device.Disconnect();
         }

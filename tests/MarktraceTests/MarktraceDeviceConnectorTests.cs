@@ -20,14 +20,20 @@ namespace MarktraceTests
         }
 
         [Fact]
-        public void RestartReconnectsOverEthernet()
+        public void RestartReconnectsOverEthernetAndResumesTheReads()
         {
             MarktraceDeviceConnector device = Reader.Old();
+            Events events = new Events(device);
             device.ConnectEthernet();
+            device.StartRealTimeReads();
+            Events.WaitFor(events.NewMembers, Reader.TagA, Reader.TagB);
 
             Assert.True(device.Restart());
-            Assert.Equal("14", device.GetRF());
-            device.Disconnect();
+            Reader.Field("3 " + Reader.TagC);
+            Events.WaitFor(events.NewMembers, Reader.TagC);
+            Reader.NoReader();
+            Assert.False(device.Restart());
+            Assert.Equal(new[] { "Error connecting to the device.", "Error restarting the device." }, events.Errors);
         }
 
         [Fact]
@@ -38,17 +44,18 @@ namespace MarktraceTests
             device.ConnectEthernet();
 
             Assert.True(device.StartRealTimeReads());
-            Hashtable newMembers = Events.WaitFor(events.NewMembers, "110", "2255");
-            Events.WaitFor(events.Cumulative, "110", "2255");
+            Hashtable newMembers = Events.WaitFor(events.NewMembers, Reader.TagA, Reader.TagB);
+            Events.WaitFor(events.Cumulative, Reader.TagA, Reader.TagB);
             Assert.True(device.StopRealTimeReads());
 
-            Assert.Equal("0", newMembers["110"]);
+            Assert.Equal("0", newMembers[Reader.TagA]);
+            Assert.Single(events.NewMembers);
             Assert.Empty(events.Errors);
             device.Disconnect();
         }
 
         [Fact]
-        public void ReadTagOnceGivesEachTagInDecimal()
+        public void ReadTagOnceGivesEachTagInHex()
         {
             MarktraceDeviceConnector device = Reader.Old();
             device.ConnectEthernet();
@@ -56,8 +63,8 @@ namespace MarktraceTests
             Hashtable tags = device.ReadTagOnce();
 
             Assert.Equal(2, tags.Count);
-            Assert.Equal("0", tags["226000000000110"]);
-            Assert.Equal("0", tags["2260000000002255"]);
+            Assert.Equal("0", tags[Reader.TagA]);
+            Assert.Equal("0", tags[Reader.TagB]);
             device.Disconnect();
         }
 

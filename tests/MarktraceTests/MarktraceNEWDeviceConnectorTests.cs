@@ -1,5 +1,4 @@
 using System.Collections;
-using System.IO;
 using DeviceConnections;
 using MarktraceNewDeviceConnector;
 using Xunit;
@@ -9,7 +8,7 @@ namespace MarktraceTests
     public class MarktraceNEWDeviceConnectorTests : ConnectorTests
     {
         public MarktraceNEWDeviceConnectorTests()
-            : base(Path.GetFullPath(@"..\"), "3.2", "27", "The key is not valid.", "The function is not valid for this device.")
+            : base("Error communicating with the device.", "3.2", "27", "The key is not valid.", "The function is not valid for this device.")
         {
         }
 
@@ -39,17 +38,17 @@ namespace MarktraceTests
             device.ConnectEthernet();
 
             Assert.True(device.StartRealTimeReads());
-            Hashtable newMembers = Events.WaitFor(events.NewMembers, "110", "2255");
-            Events.WaitFor(events.Cumulative, "110", "2255");
-            Events.WaitFor(events.RealTime, "110", "2255");
+            Hashtable newMembers = Events.WaitFor(events.NewMembers, Reader.TagA, Reader.TagB);
+            Events.WaitFor(events.Cumulative, Reader.TagA, Reader.TagB);
+            Events.WaitFor(events.RealTime, Reader.TagA, Reader.TagB);
             Reader.Field("2 " + Reader.TagB);
-            Events.WaitFor(events.RealTime, "2255");
+            Events.WaitFor(events.RealTime, Reader.TagB);
             Reader.Field();
             Events.WaitFor(events.RealTime);
             Assert.True(device.StopRealTimeReads());
 
-            Assert.Equal(1, newMembers["110"]);
-            Assert.Equal(2, newMembers["2255"]);
+            Assert.Equal(1, newMembers[Reader.TagA]);
+            Assert.Equal(2, newMembers[Reader.TagB]);
             Assert.Empty(events.Errors);
             device.Disconnect();
         }

@@ -18,7 +18,8 @@ namespace MarktraceTests
     {
         public const string FieldFile = "marktrace-field.txt";
         public const string TagA = "E2000000000000000000010A";
-        public const string TagB = "E200000000000000000002FF";
+        public const string TagB = "E20000000000000000000B00";
+        public const string TagC = "E200000000000000000003AA";
 
         /// <summary>
         /// Puts the given lines into the field at once.
@@ -36,7 +37,7 @@ namespace MarktraceTests
 
         public static MarktraceDeviceConnector Old(bool realTimeMovs = true)
         {
-            return new MarktraceDeviceConnector("1", "Gate", "Entrance", 3, 0, 6000, "127.0.0.1", true, false, true, false, false, false, false, 0, false, 0, 0, 0, false, false, 0, realTimeMovs);
+            return new MarktraceDeviceConnector("1", "Gate", "Entrance", 3, 9600, 6000, "127.0.0.1", true, false, true, false, false, false, false, 0, false, 0, 0, 0, false, false, 0, realTimeMovs);
         }
 
         public static MarktraceNEWDeviceConnector New(bool realTimeMovs = true)

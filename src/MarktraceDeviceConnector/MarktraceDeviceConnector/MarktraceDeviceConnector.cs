@@ -41,10 +41,10 @@ namespace MarktraceNewDeviceConnector
             _timerReader.Enabled = false;
             _timerReader.Elapsed += new ElapsedEventHandler(_timerReader_Elapsed);
 
-            _tagListCumulative = new Hashtable();
+            _tagListCumulative = Hashtable.Synchronized(new Hashtable());
             _tagListRealTime = new Hashtable();
             _tagListRealTimeOld = new Hashtable();
-            _newMembersList = new Hashtable();
+            _newMembersList = Hashtable.Synchronized(new Hashtable());
             _changeAntennaList = new Hashtable();
 
             api = new RfidApi(); // CHAMADA DA DLL
@@ -101,7 +101,7 @@ namespace MarktraceNewDeviceConnector
                 _status = api.OpenCommPort(port_name);
                 if (_status == 0)
                 {
-                    _status = api.BaudRate = _bountRate;
+                    api.BaudRate = _bountRate;
                     if(_status == 0)
                         return true;
                     else
@@ -137,6 +137,7 @@ namespace MarktraceNewDeviceConnector
 
                 api.CloseCommPort();
                 api.TcpCloseConnect();
+                this._connected = false;
 
                 this._timerRestartConnection.Stop();
 
@@ -156,11 +157,17 @@ namespace MarktraceNewDeviceConnector
         {
             try
             {
+                bool realTimeReads = _realTimeReadsEnable;
                 this.Disconnect();
 
                 Thread.Sleep(2000);
 
-                this.ConnectEthernet();
+                if (!this.ConnectEthernet())
+                    throw new Exception();
+
+                //Retoma as leituras em tempo real que o Disconnect parou
+                _realTimeReadsEnable = realTimeReads;
+                _timerReader.Enabled = realTimeReads;
             }
             catch
             {
@@ -362,9 +369,9 @@ namespace MarktraceNewDeviceConnector
                 for (int i = 0; i < ReadRate; i++)
                 {
                     _tag = "";
-                    for (int j = 10; j < 12; j++)
+                    for (int j = 0; j < 12; j++)
                     {
-                        string aux_tag = string.Format("{0:d}", ID_Buffer[i, j]);
+                        string aux_tag = string.Format("{0:X2}", ID_Buffer[i, j]);
                         _tag = _tag + aux_tag;
                     }
 
@@ -386,15 +393,15 @@ namespace MarktraceNewDeviceConnector
                         _tagListCumulative.Add(_tag, antena);
                         novaLeitura = true;
                     }
+                }
 
-                    if (novaLeitura)
-                    {
-                        base.ActiveCumulativeListNewRecieved(this, new ActiveCumulativeListNewRecievedEventArgs(_idDevice, _name, _tagListCumulative));
-                        base.ActiveTagCumulativeListReceived(this, new ActiveTagCumulativeListReceivedEventArgs(_idDevice, _name, _newMembersList));
+                if (novaLeitura)
+                {
+                    base.ActiveCumulativeListNewRecieved(this, new ActiveCumulativeListNewRecievedEventArgs(_idDevice, _name, _tagListCumulative));
+                    base.ActiveTagCumulativeListReceived(this, new ActiveTagCumulativeListReceivedEventArgs(_idDevice, _name, _newMembersList));
 
-                        if (_tagListCumulative.Count > this.MaxNumberOfTagsCumulative)
-                            _tagListCumulative.Clear();
-                    }
+                    if (_tagListCumulative.Count > this.MaxNumberOfTagsCumulative)
+                        _tagListCumulative.Clear();
                 }
             }
             catch (Exception ex)
@@ -404,7 +411,7 @@ namespace MarktraceNewDeviceConnector
                 base.ErrorConnectingDevice(this, new DeviceConnErrorEventArgs(_idDevice, _name, _ip, DateTime.Now, this._lastErrorString));
             }
 
-            _timerReader.Enabled = true;
+            _timerReader.Enabled = _realTimeReadsEnable;
         }
 
         private bool EqualHashtable(Hashtable newTable, Hashtable oldTable)
@@ -456,11 +463,11 @@ namespace MarktraceNewDeviceConnector
                     _tag = "";
                     for (int j = 0; j < 12; j++)
                     {
-                        string aux_tag = string.Format("{0:d}", ID_Buffer[i, j]);
+                        string aux_tag = string.Format("{0:X2}", ID_Buffer[i, j]);
                         _tag = _tag + aux_tag;
                     }
 
-                    readerTagList.Add(_tag, antena);
+                    readerTagList[_tag] = antena;
                 }
 
                 return readerTagList;
