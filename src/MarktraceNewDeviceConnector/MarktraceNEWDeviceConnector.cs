@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Data;
 using DeviceConnections;
 using System.Timers;
@@ -362,7 +361,6 @@ namespace MarktraceNewDeviceConnector
                     for (int i = 0; i < antNo; i++)
                     {
                         tagIDList[i] = (RFID_MarkTraceSDK_NEW.TagIds)Marshal.PtrToStructure(new IntPtr(pTagIds.ToInt64() + i * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds))), typeof(RFID_MarkTraceSDK_NEW.TagIds));
-                        int leng = (tagIDList[i].byyLabelID).Length;
                         if (tagIDList[i].byyLabelID.Length > 1)
                         {
                             tagID = getTagString(tagIDList[i].byyLabelID);
