@@ -81,13 +81,13 @@ namespace MarktraceNewDeviceConnector
             {
                 string com = "COM" + _comPort.ToString();
                 _status = RFID_MarkTraceSDK_NEW.ConnectReader(ref _readerMemoryHandler, 1, 0, "", com);
-                if (_status != 2001)
+                if (_status != RFID_MarkTraceSDK_NEW.STATUS_OK)
                     throw new Exception();
 
                 // Set reader baud rate
                 _status = RFID_MarkTraceSDK_NEW.SetBaudRate(_readerMemoryHandler, (UInt16)_bountRate, _readerAddr);
 
-                if (_status != 2001)
+                if (_status != RFID_MarkTraceSDK_NEW.STATUS_OK)
                 {
                     RFID_MarkTraceSDK_NEW.Disconnect(_readerMemoryHandler);
                     throw new Exception();
@@ -142,7 +142,7 @@ namespace MarktraceNewDeviceConnector
                 _timerReader.Enabled = false;
                 _realTimeReadsEnable = false;
                 _status = RFID_MarkTraceSDK_NEW.ResetReader(_readerMemoryHandler, _readerAddr);
-                if (_status != 2001)
+                if (_status != RFID_MarkTraceSDK_NEW.STATUS_OK)
                     throw new Exception();
                 else
                     return true;
@@ -191,7 +191,7 @@ namespace MarktraceNewDeviceConnector
                 UInt32 p_power = 0;
                 UInt32 scantime = 0;
                 _status = RFID_MarkTraceSDK_NEW.GetRf(_readerMemoryHandler, ref p_power, ref scantime, _readerAddr);
-                if (_status != 2001)
+                if (_status != RFID_MarkTraceSDK_NEW.STATUS_OK)
                     throw new Exception();
                 else
                     return p_power.ToString();
@@ -214,8 +214,8 @@ namespace MarktraceNewDeviceConnector
         {
             try
             {
-                _status = RFID_MarkTraceSDK_NEW.SetRf(_readerMemoryHandler, power, 30, _readerAddr);
-                if (_status != 2001)
+                _status = RFID_MarkTraceSDK_NEW.SetRf(_readerMemoryHandler, power, RFID_MarkTraceSDK_NEW.EUROPEAN_FREQUENCY, _readerAddr);
+                if (_status != RFID_MarkTraceSDK_NEW.STATUS_OK)
                     throw new Exception();
                 else
                     return true;
@@ -350,7 +350,7 @@ namespace MarktraceNewDeviceConnector
                 _changeAntennaList.Clear();
                 // Borrar el buffer interno del rfid, aunque no se lean las id's
                 RFID_MarkTraceSDK_NEW.ClearIDBuffer(_readerMemoryHandler, _readerAddr);
-                IntPtr pTagIds = Marshal.AllocHGlobal(100 * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds)));
+                IntPtr pTagIds = Marshal.AllocHGlobal(RFID_MarkTraceSDK_NEW.TAG_BUFFER_SIZE * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds)));
 
                 RFID_MarkTraceSDK_NEW.Gen2MultiTagIdentify(_readerMemoryHandler, _readerAddr, ref antNo, pTagIds);
                 RFID_MarkTraceSDK_NEW.TagIds[] tagIDList = new RFID_MarkTraceSDK_NEW.TagIds[antNo];
@@ -479,7 +479,7 @@ namespace MarktraceNewDeviceConnector
                 // Borrar el buffer interno del rfid, aunque no se lean las id's
                 RFID_MarkTraceSDK_NEW.ClearIDBuffer(_readerMemoryHandler, _readerAddr);
 
-                IntPtr pTagIds = Marshal.AllocHGlobal(100 * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds)));
+                IntPtr pTagIds = Marshal.AllocHGlobal(RFID_MarkTraceSDK_NEW.TAG_BUFFER_SIZE * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds)));
                 RFID_MarkTraceSDK_NEW.Gen2MultiTagIdentify(_readerMemoryHandler, _readerAddr, ref antNo, pTagIds);
                 RFID_MarkTraceSDK_NEW.TagIds[] tagIDList = new RFID_MarkTraceSDK_NEW.TagIds[antNo];
 
@@ -518,7 +518,7 @@ namespace MarktraceNewDeviceConnector
             {
                 IntPtr pReadPartialTagIds = Marshal.AllocHGlobal(1 + Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.ReadPartialTagIds)));
 
-                if (RFID_MarkTraceSDK_NEW.Gen2Read(_readerMemoryHandler, 1, startIndex, 1, pReadPartialTagIds, _readerAddr) == 0)
+                if (RFID_MarkTraceSDK_NEW.Gen2Read(_readerMemoryHandler, RFID_MarkTraceSDK_NEW.TAG_MEMBAK_EPC, startIndex, 1, pReadPartialTagIds, _readerAddr) == 0)
                 {
                     RFID_MarkTraceSDK_NEW.ReadPartialTagIds partialTagIds = new RFID_MarkTraceSDK_NEW.ReadPartialTagIds();
                     partialTagIds = (RFID_MarkTraceSDK_NEW.ReadPartialTagIds)Marshal.PtrToStructure(new IntPtr(pReadPartialTagIds.ToInt64() + 1), typeof(RFID_MarkTraceSDK_NEW.ReadPartialTagIds));
@@ -552,7 +552,7 @@ namespace MarktraceNewDeviceConnector
             try
             {
                 UInt32 value = UInt32.Parse(hexNumerValue, System.Globalization.NumberStyles.HexNumber);
-                _status = RFID_MarkTraceSDK_NEW.Gen2Write(_readerMemoryHandler, 1, startIndex, value, _readerAddr);
+                _status = RFID_MarkTraceSDK_NEW.Gen2Write(_readerMemoryHandler, RFID_MarkTraceSDK_NEW.TAG_MEMBAK_EPC, startIndex, value, _readerAddr);
                 if (_status != 0)
                     throw new Exception();
                 else
@@ -642,7 +642,7 @@ namespace MarktraceNewDeviceConnector
             try
             {
                 _status = RFID_MarkTraceSDK_NEW.ConnectReader(ref _readerMemoryHandler, 0, _port, _ip, "");
-                if (_status != 2001)
+                if (_status != RFID_MarkTraceSDK_NEW.STATUS_OK)
                 {
                     RFID_MarkTraceSDK_NEW.Disconnect(_readerMemoryHandler);
                     throw new Exception();
