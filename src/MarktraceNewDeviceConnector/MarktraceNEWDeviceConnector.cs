@@ -165,10 +165,10 @@ namespace MarktraceNewDeviceConnector
         {
             try
             {
-                UInt32 version = 0;
-                UInt32 reserve = 0;
-                RFID_MarkTraceSDK_NEW.GetFirmwareVersion(_readerMemoryHandler, ref version, ref reserve, _readerAddr);
-                return version.ToString() + "." + reserve.ToString();
+                UInt32 major = 0;
+                UInt32 minor = 0;
+                RFID_MarkTraceSDK_NEW.GetFirmwareVersion(_readerMemoryHandler, ref major, ref minor, _readerAddr);
+                return major.ToString() + "." + minor.ToString();
             }
             catch 
             {
@@ -189,8 +189,8 @@ namespace MarktraceNewDeviceConnector
             try
             {
                 UInt32 p_power = 0;
-                UInt32 scantime = 0;
-                _status = RFID_MarkTraceSDK_NEW.GetRf(_readerMemoryHandler, ref p_power, ref scantime, _readerAddr);
+                UInt32 freqType = 0;
+                _status = RFID_MarkTraceSDK_NEW.GetRf(_readerMemoryHandler, ref p_power, ref freqType, _readerAddr);
                 if (_status != RFID_MarkTraceSDK_NEW.STATUS_OK)
                     throw new Exception();
                 else
@@ -341,7 +341,7 @@ namespace MarktraceNewDeviceConnector
             _timerReader.Enabled = false;
             try
             {
-                UInt32 antNo = 0;
+                UInt32 tagCount = 0;
                 string tagID = "";
                 bool newTag = false;
                 // reinicializar la lista de id's
@@ -352,13 +352,13 @@ namespace MarktraceNewDeviceConnector
                 RFID_MarkTraceSDK_NEW.ClearIDBuffer(_readerMemoryHandler, _readerAddr);
                 IntPtr pTagIds = Marshal.AllocHGlobal(RFID_MarkTraceSDK_NEW.TAG_BUFFER_SIZE * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds)));
 
-                RFID_MarkTraceSDK_NEW.Gen2MultiTagIdentify(_readerMemoryHandler, _readerAddr, ref antNo, pTagIds);
-                RFID_MarkTraceSDK_NEW.TagIds[] tagIDList = new RFID_MarkTraceSDK_NEW.TagIds[antNo];
+                RFID_MarkTraceSDK_NEW.Gen2MultiTagIdentify(_readerMemoryHandler, _readerAddr, ref tagCount, pTagIds);
+                RFID_MarkTraceSDK_NEW.TagIds[] tagIDList = new RFID_MarkTraceSDK_NEW.TagIds[tagCount];
 
                 // Si encuentra alguna id, la procesaremos, en caso contrario nada.
                 if (tagIDList.Length != 0)
                 {
-                    for (int i = 0; i < antNo; i++)
+                    for (int i = 0; i < tagCount; i++)
                     {
                         tagIDList[i] = (RFID_MarkTraceSDK_NEW.TagIds)Marshal.PtrToStructure(new IntPtr(pTagIds.ToInt64() + i * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds))), typeof(RFID_MarkTraceSDK_NEW.TagIds));
                         if (tagIDList[i].byyLabelID.Length > 1)
@@ -473,17 +473,17 @@ namespace MarktraceNewDeviceConnector
         {
             try
             {
-                UInt32 antNo = 0;
+                UInt32 tagCount = 0;
                 string tagID = "";
                 Hashtable tagList = new Hashtable();
                 // Borrar el buffer interno del rfid, aunque no se lean las id's
                 RFID_MarkTraceSDK_NEW.ClearIDBuffer(_readerMemoryHandler, _readerAddr);
 
                 IntPtr pTagIds = Marshal.AllocHGlobal(RFID_MarkTraceSDK_NEW.TAG_BUFFER_SIZE * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds)));
-                RFID_MarkTraceSDK_NEW.Gen2MultiTagIdentify(_readerMemoryHandler, _readerAddr, ref antNo, pTagIds);
-                RFID_MarkTraceSDK_NEW.TagIds[] tagIDList = new RFID_MarkTraceSDK_NEW.TagIds[antNo];
+                RFID_MarkTraceSDK_NEW.Gen2MultiTagIdentify(_readerMemoryHandler, _readerAddr, ref tagCount, pTagIds);
+                RFID_MarkTraceSDK_NEW.TagIds[] tagIDList = new RFID_MarkTraceSDK_NEW.TagIds[tagCount];
 
-                for (int i = 0; i < antNo; i++)
+                for (int i = 0; i < tagCount; i++)
                 {
                     tagIDList[i] = (RFID_MarkTraceSDK_NEW.TagIds)Marshal.PtrToStructure(new IntPtr(pTagIds.ToInt64() + i * Marshal.SizeOf(typeof(RFID_MarkTraceSDK_NEW.TagIds))), typeof(RFID_MarkTraceSDK_NEW.TagIds));
 
