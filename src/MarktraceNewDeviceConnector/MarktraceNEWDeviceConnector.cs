@@ -366,7 +366,7 @@ namespace MarktraceNewDeviceConnector
                             tagID = getTagString(tagIDList[i].byyLabelID);
                         }
 
-                        int antennaNo = Convert.ToInt32(tagIDList[i].byyAntenna);
+                        int antennaNo = tagIDList[i].byyAntenna;
                         // Montar la lista de id's en tiempo real
                         if (!_tagListRealTime.Contains(tagID))
                         {
@@ -440,9 +440,7 @@ namespace MarktraceNewDeviceConnector
         {
             if (newTable.Count == oldTable.Count)
             {
-                ICollection key = newTable.Keys;
-
-                foreach (string str in key)
+                foreach (string str in newTable.Keys)
                 {
                     if (oldTable.ContainsKey(str))
                     {
@@ -520,8 +518,7 @@ namespace MarktraceNewDeviceConnector
 
                 if (RFID_MarkTraceSDK_NEW.Gen2Read(_readerMemoryHandler, RFID_MarkTraceSDK_NEW.TAG_MEMBAK_EPC, startIndex, 1, pReadPartialTagIds, _readerAddr) == 0)
                 {
-                    RFID_MarkTraceSDK_NEW.ReadPartialTagIds partialTagIds = new RFID_MarkTraceSDK_NEW.ReadPartialTagIds();
-                    partialTagIds = (RFID_MarkTraceSDK_NEW.ReadPartialTagIds)Marshal.PtrToStructure(new IntPtr(pReadPartialTagIds.ToInt64() + 1), typeof(RFID_MarkTraceSDK_NEW.ReadPartialTagIds));
+                    RFID_MarkTraceSDK_NEW.ReadPartialTagIds partialTagIds = (RFID_MarkTraceSDK_NEW.ReadPartialTagIds)Marshal.PtrToStructure(new IntPtr(pReadPartialTagIds.ToInt64() + 1), typeof(RFID_MarkTraceSDK_NEW.ReadPartialTagIds));
                     string tagNumber = getTagString(partialTagIds.Id);
                     Marshal.FreeHGlobal(pReadPartialTagIds);
                     return tagNumber;
@@ -618,9 +615,9 @@ namespace MarktraceNewDeviceConnector
             {
                 if (doorNumber < 0) 
                     return false;
-                RFID_MarkTraceSDK_NEW.SetOutPort(Convert.ToByte(doorNumber), Convert.ToByte(1));
+                RFID_MarkTraceSDK_NEW.SetOutPort(Convert.ToByte(doorNumber), 1);
                 System.Threading.Thread.Sleep(delay);
-                RFID_MarkTraceSDK_NEW.SetOutPort(Convert.ToByte(doorNumber), Convert.ToByte(0));
+                RFID_MarkTraceSDK_NEW.SetOutPort(Convert.ToByte(doorNumber), 0);
                 return true;
             }
             catch (Exception)
