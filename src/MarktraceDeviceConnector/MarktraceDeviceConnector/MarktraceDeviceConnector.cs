@@ -80,7 +80,7 @@ namespace MarktraceNewDeviceConnector
             get
             {
                 if (_deviceAddress != null && _deviceAddress != "")
-                    _readerAddr = (uint)UInt32.Parse(_deviceAddress, System.Globalization.NumberStyles.HexNumber);
+                    _readerAddr = UInt32.Parse(_deviceAddress, System.Globalization.NumberStyles.HexNumber);
                 else
                     _readerAddr = 0xff;
 
@@ -113,7 +113,7 @@ namespace MarktraceNewDeviceConnector
                 else
                     throw new Exception();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _lastError = LastError.ConnectError;
                 _lastErrorString = GetStringFromLastError();
@@ -143,7 +143,7 @@ namespace MarktraceNewDeviceConnector
 
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _lastError = LastError.CloseError;
                 _lastErrorString = GetStringFromLastError();
@@ -238,10 +238,9 @@ namespace MarktraceNewDeviceConnector
         /// the reader gets the max power from the antenna eeprom even if value out of range is provided.</param>
         public bool SetRF(uint power)
         {
-            byte _modo = (byte)(0x02);
+            byte _modo = 0x02;
 
-            byte _power = 0;
-            _power = Convert.ToByte(power);
+            byte _power = Convert.ToByte(power);
 
             try
             {
@@ -371,8 +370,7 @@ namespace MarktraceNewDeviceConnector
                     _tag = "";
                     for (int j = 0; j < 12; j++)
                     {
-                        string aux_tag = string.Format("{0:X2}", ID_Buffer[i, j]);
-                        _tag = _tag + aux_tag;
+                        _tag = _tag + string.Format("{0:X2}", ID_Buffer[i, j]);
                     }
 
                     //Verifica se eh uma leitura em tempo real ou nao e joga para as listas correspondentes
@@ -404,7 +402,7 @@ namespace MarktraceNewDeviceConnector
                         _tagListCumulative.Clear();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _lastError = LastError.TagReadingError;
                 _lastErrorString = GetStringFromLastError();
@@ -418,7 +416,6 @@ namespace MarktraceNewDeviceConnector
         {
             if (newTable.Count == oldTable.Count)
             {
-                ICollection keys = newTable.Keys;
                 foreach (var key in newTable.Keys)
                 {
                     if (oldTable.ContainsKey(key))
@@ -463,8 +460,7 @@ namespace MarktraceNewDeviceConnector
                     _tag = "";
                     for (int j = 0; j < 12; j++)
                     {
-                        string aux_tag = string.Format("{0:X2}", ID_Buffer[i, j]);
-                        _tag = _tag + aux_tag;
+                        _tag = _tag + string.Format("{0:X2}", ID_Buffer[i, j]);
                     }
 
                     readerTagList[_tag] = antena;
@@ -472,7 +468,7 @@ namespace MarktraceNewDeviceConnector
 
                 return readerTagList;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _lastError = LastError.TagReadingError;
                 _lastErrorString = GetStringFromLastError();
@@ -565,15 +561,15 @@ namespace MarktraceNewDeviceConnector
                     return false;
 
                 //trata a device da catraca para liberar somente o giro da porta em questao
-                api.SetOutPort(Convert.ToByte(doorNumber), Convert.ToByte(1));
+                api.SetOutPort(Convert.ToByte(doorNumber), 1);
 
                 System.Threading.Thread.Sleep(delay);
 
-                api.SetOutPort(Convert.ToByte(doorNumber), Convert.ToByte(0));
+                api.SetOutPort(Convert.ToByte(doorNumber), 0);
 
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _lastError = LastError.UnlockReaderError;
                 _lastErrorString = GetStringFromLastError();
@@ -603,7 +599,7 @@ namespace MarktraceNewDeviceConnector
                     throw new Exception();
                 }
             }
-            catch(Exception ex)
+            catch (Exception)
             {
                 _lastError = LastError.ConnectError;
                 _lastErrorString = GetStringFromLastError();
@@ -1388,7 +1384,7 @@ namespace MarktraceNewDeviceConnector
             {
                 throw new Exception();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _lastError = LastError.ReadLogError;
                 _lastErrorString = GetStringFromLastError();
@@ -1406,7 +1402,7 @@ namespace MarktraceNewDeviceConnector
             {
                 throw new Exception();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _lastError = LastError.ReadLogError;
                 _lastErrorString = GetStringFromLastError();
@@ -1442,7 +1438,7 @@ namespace MarktraceNewDeviceConnector
             {
                 throw new Exception();
             }
-            catch (Exception err)
+            catch (Exception)
             {
                 _lastError = LastError.ReadLogError;
                 _lastErrorString = GetStringFromLastError();
@@ -1460,7 +1456,7 @@ namespace MarktraceNewDeviceConnector
             {
                 throw new Exception();
             }
-            catch (Exception err)
+            catch (Exception)
             {
                 _lastError = LastError.ReadLogError;
                 _lastErrorString = GetStringFromLastError();
